@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 using System.IO;
 public class AiInfoContainer
 {
-    [XmlArray("AiInfoXmls"), XmlArrayItem("AiInfo")]
+    [XmlElement("AiInfo")]
     public AIInfo aiInfo;
 
     /// <summary>

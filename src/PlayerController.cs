@@ -768,6 +768,14 @@ public class PlayerController : AbstractCharacterControler
             }
         }
     }
+    /// <summary>
+    /// The older skill objects hit through SendMessage("GetDamage", damage), as a light attack.
+    /// </summary>
+    protected override void GetDamage(float damage)
+    {
+        GetLightAttack(damage);
+    }
+
     public void UpdateHealthBar()
     {
         HealthWatcher.instance.UpdateHealthBar();
@@ -1009,13 +1017,12 @@ public class PlayerController : AbstractCharacterControler
         {
             return;
         }
-
-        health -= damage;
-        UpdateHealthBar();
         if (unGetDamageWhileLying == true)
         {
             return;
         }
+        health -= damage;
+        UpdateHealthBar();
         if (health <= 0)
         {
             StopAllCoroutines();

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The same index i selects both the object and its spawn transform, so the two arrays must line
 /// up.
 /// </summary>
-public class SkillObjectHelper : MonoBehaviour {
+public class SkillHelper : MonoBehaviour {
     public GameObject[] objects;
     public Transform[] transforms;
 

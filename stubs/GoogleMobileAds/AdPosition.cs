@@ -1,0 +1,9 @@
+// Stand-in for the mobile ad service: where a banner stands on the screen.
+namespace GoogleMobileAds.Api
+{
+    public enum AdPosition
+    {
+        Top,
+        Bottom
+    }
+}

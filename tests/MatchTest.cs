@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the game as the start does: the first scene's managers, then a match, with a
+/// fresh save file and a fixed random sequence. No script may have thrown by the end.
+/// </summary>
+public abstract class MatchTest : IDisposable
+{
+    readonly string prefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+
+    protected MatchTest()
+    {
+        Engine.Reset();
+        AdService.Reset();
+        Engine.prefsPath = prefsPath;
+        UnityEngine.Random.InitState(1);
+        Scenes.isTrainingMode = false;
+        Scenes.isTeamBattle = false;
+        Scenes.isTestSkillMode = false;
+    }
+
+    protected void StartMatch()
+    {
+        Scenes.StartMatch();
+        Engine.RunFrames(1);
+    }
+
+    protected static PlayerController[] Fighters { get { return PlayerSpawner.instance.characterHolder.players; } }
+    protected static PlayerController Player { get { return Fighters[0]; } }
+    protected static PlayerController Enemy { get { return Fighters[Fighters.Length / 2]; } }
+
+    // Stops the computer opponent, for tests of the rules it would otherwise disturb.
+    protected static void StopAi()
+    {
+        foreach (PlayerController p in Fighters)
+        {
+            if (p.aiController != null)
+            {
+                p.aiController.enabled = false;
+            }
+        }
+    }
+
+    protected static void Wait(float seconds)
+    {
+        Engine.RunFrames((int)Math.Ceiling(seconds / Engine.frameLength));
+    }
+
+    protected static void Tap(KeyCode key)
+    {
+        Engine.Press(key);
+        Engine.RunFrames(1);
+        Engine.Release(key);
+        Engine.RunFrames(1);
+    }
+
+    public virtual void Dispose()
+    {
+        Assert.Empty(Engine.exceptions);
+        Engine.Reset();
+        File.Delete(prefsPath);
+    }
+}
