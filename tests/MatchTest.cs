@@ -47,6 +47,12 @@ public abstract class MatchTest : IDisposable
         }
     }
 
+    protected static void Place(PlayerController fighter, float x, string direction)
+    {
+        fighter.transform.position = new Vector3(x, 1, 0);
+        fighter.ForceChangeDirection(direction);
+    }
+
     protected static void Wait(float seconds)
     {
         Engine.RunFrames((int)Math.Ceiling(seconds / Engine.frameLength));

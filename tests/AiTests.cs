@@ -1,0 +1,111 @@
+using UnityEngine;
+using Xunit;
+using Behaviour = AI.type_behaviour;
+using State = PlayerController.type_state;
+
+public class AiTests : MatchTest
+{
+    public AiTests()
+    {
+        StartMatch();
+    }
+
+    static AI Ai { get { return Enemy.aiController; } }
+
+    [Fact]
+    public void TheComputerOpponentApproachesAndAttacks()
+    {
+        float distance = Enemy.transform.position.x - Player.transform.position.x;
+        bool attacked = false;
+        for (int i = 0; i < 600 && Player.health == 100; i++)
+        {
+            Engine.RunFrames(1);
+            attacked |= Enemy.currentState == State.ATTACKING || Enemy.currentState == State.SKILL;
+        }
+        Assert.True(attacked);
+        Assert.True(Player.health < 100);
+        Assert.True(Mathf.Abs(Enemy.transform.position.x - Player.transform.position.x) < distance);
+    }
+
+    [Fact]
+    public void ItTurnsWhenTheTargetIsBehind()
+    {
+        Place(Enemy, 0, "right");
+        Place(Player, -3, "right");
+        Ai.ChangeToAttack();
+        Wait(Ai.delaySwitchDirectionAttack + 0.1f);
+        Assert.Equal(-1, Enemy.GetIntDirection());
+        Assert.Equal(Behaviour.SIMPLE_ATTACK, Ai.current_behaviour);
+    }
+
+    [Fact]
+    public void BeyondEverySkillsReachItPicksTheFarthestAndUsesItOnceInRange()
+    {
+        Place(Enemy, 4, "left");
+        Place(Player, -3, "right");
+        foreach (SkillStatus skill in Enemy.skillStatus)
+        {
+            skill.cooldown = 0;
+            skill.canUseSkill = true;
+        }
+        Ai.ChangeToSkillAttack();
+        Assert.Equal(3, Ai.indexUsingSkill);
+        Engine.RunFrames(1);
+        Assert.Equal(State.MOVING, Enemy.currentState);
+        for (int i = 0; i < 120 && Enemy.currentState != State.SKILL; i++)
+        {
+            Engine.RunFrames(1);
+        }
+        Assert.Equal("Skill3", Enemy.animator.currentState);
+        Assert.True(Enemy.transform.position.x - Player.transform.position.x <= Ai.skillViewsLength[2] + Player.box2D.bounds.extents.x);
+    }
+
+    [Fact]
+    public void ItRunsAwayFromATargetWithinTheDangerDistance()
+    {
+        Place(Enemy, 0, "left");
+        Place(Player, -1, "right");
+        Ai.current_behaviour = Behaviour.RUN_AWAY;
+        Ai.ResetRunawayState();
+        Wait(0.5f);
+        Assert.Equal(1, Enemy.GetIntDirection());
+        Assert.True(Enemy.transform.position.x > 1);
+    }
+
+    [Fact]
+    public void ItJumpsOnceToDodgeASkill()
+    {
+        Ai.percentJump = 0;
+        Ai.ChangeToAttack();
+        Player.currentState = State.SKILL;
+        Engine.RunFrames(1);
+        Assert.True(Enemy.isJumping);
+        Engine.RunFrames(10);
+        Assert.Equal(1, Enemy.currentNumJump);
+    }
+
+    [Fact]
+    public void ItRecoversAfterAHit()
+    {
+        Enemy.GetLightAttack(5);
+        Assert.Equal(Behaviour.DAMAGED, Ai.current_behaviour);
+        Wait(Enemy.stunDelay + 0.1f);
+        Assert.NotEqual(Behaviour.DAMAGED, Ai.current_behaviour);
+        Assert.NotEqual(State.STUN, Enemy.currentState);
+    }
+
+    [Fact]
+    public void ItTargetsTheNearestLivingFighterAndLooksAgainWhenItsTargetIsGone()
+    {
+        Engine.Reset();
+        Scenes.isTeamBattle = true;
+        StartMatch();
+        Assert.Same(Player, Ai.enemy);
+        Player.health = 0;
+        Assert.Same(Fighters[1], Enemy.GetComponent<FindTarget>().UpdateTargetEnemy());
+
+        Object.Destroy(Player.gameObject);
+        Engine.RunFrames(2);
+        Assert.Same(Fighters[1], Ai.enemy);
+    }
+}
