@@ -97,7 +97,7 @@ public class AiTests : MatchTest
     [Fact]
     public void ItTargetsTheNearestLivingFighterAndLooksAgainWhenItsTargetIsGone()
     {
-        Engine.Reset();
+        Restart();
         Scenes.isTeamBattle = true;
         StartMatch();
         Assert.Same(Player, Ai.enemy);

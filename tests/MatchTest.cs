@@ -16,13 +16,19 @@ public abstract class MatchTest : IDisposable
 
     protected MatchTest()
     {
-        Engine.Reset();
-        AdService.Reset();
         Engine.prefsPath = prefsPath;
-        UnityEngine.Random.InitState(1);
         Scenes.isTrainingMode = false;
         Scenes.isTeamBattle = false;
         Scenes.isTestSkillMode = false;
+        Restart();
+    }
+
+    // A new run of the program: the same save file, everything else anew.
+    protected static void Restart()
+    {
+        Engine.Reset();
+        AdService.Reset();
+        UnityEngine.Random.InitState(1);
     }
 
     protected void StartMatch()
