@@ -128,7 +128,7 @@ public static class Scenes
         if (isTeamBattle)
         {
             playerMate.autoController = true;
-            AddAi(playerMate);
+            playerMate.aiController.enabled = true;
         }
         spawner.characterHolder.players = isTeamBattle
             ? new PlayerController[] { player, playerMate, enemy, enemyMate }
@@ -139,6 +139,9 @@ public static class Scenes
     static PlayerController Player(string name, float x)
     {
         PlayerController fighter = Fighter(name, "Player", PlayerController.type_object.PLAYER, x);
+        // The keys drive this fighter, so its AI stays off; the skill scripts still read its
+        // arena bounds and ray helper.
+        AddAi(fighter).enabled = false;
         fighter.gameObject.AddComponent<AkainuPunchHelper>().playerController = fighter;
         NejiHoiThien hoiThien = fighter.gameObject.AddComponent<NejiHoiThien>();
         hoiThien.rayOrigional = fighter.transform;
@@ -198,9 +201,12 @@ public static class Scenes
         return fighter;
     }
 
-    static void AddAi(PlayerController fighter)
+    static AI AddAi(PlayerController fighter)
     {
         AI ai = fighter.gameObject.AddComponent<AI>();
+        fighter.aiController = ai;
+        ai.minX = -8;
+        ai.maxX = 8;
         ai.current_behaviour = AI.type_behaviour.IDLE;
         ai.firstTimeIdle = true;
         ai.skillViewsLength = new float[] { 4, 2, 6 };
@@ -208,6 +214,7 @@ public static class Scenes
         ai.periodTimeInRunaway = 1;
         fighter.gameObject.AddComponent<FindTarget>();
         fighter.gameObject.AddComponent<UtilSkillHelper>();
+        return ai;
     }
 
     static PlayerController Fighter(string name, string tag, PlayerController.type_object type, float x)

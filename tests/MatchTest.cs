@@ -59,6 +59,16 @@ public abstract class MatchTest : IDisposable
         fighter.ForceChangeDirection(direction);
     }
 
+    // An object as a prefab would make it: a sprite and a box at (x, y).
+    protected static GameObject Thing(string name, float x, float y, bool isTrigger = true)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.position = new Vector3(x, y, 0);
+        go.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+        go.AddComponent<BoxCollider2D>().isTrigger = isTrigger;
+        return go;
+    }
+
     protected static void Wait(float seconds)
     {
         Engine.RunFrames((int)Math.Ceiling(seconds / Engine.frameLength));
