@@ -319,6 +319,7 @@ public static class Scenes
         GameObject go = new GameObject(name);
         go.transform.parent = parent;
         go.transform.localPosition = Vector3.zero;
+        go.transform.localRotation = Quaternion.identity;
         go.SetActive(active);
         return go;
     }

@@ -59,10 +59,10 @@ public abstract class MatchTest : IDisposable
         fighter.ForceChangeDirection(direction);
     }
 
-    // An object as a prefab would make it: a sprite and a box at (x, y).
-    protected static GameObject Thing(string name, float x, float y, bool isTrigger = true)
+    // An object with a sprite and a box at (x, y), in the scene or as a prefab.
+    protected static GameObject Thing(string name, float x, float y, bool isTrigger = true, bool isPrefab = false)
     {
-        GameObject go = new GameObject(name);
+        GameObject go = isPrefab ? Engine.Prefab(name) : new GameObject(name);
         go.transform.position = new Vector3(x, y, 0);
         go.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
         go.AddComponent<BoxCollider2D>().isTrigger = isTrigger;
