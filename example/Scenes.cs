@@ -102,7 +102,11 @@ public static class Scenes
         cameraScript.maxZoomDistance = 7;
 
         EffectHelper effects = Make("EffectHelper").AddComponent<EffectHelper>();
-        effects.objects = new GameObject[] { Effect("Explosion"), Effect("BigExplosion") };
+        effects.objects = new GameObject[6];
+        for (int i = 0; i < effects.objects.Length; i++)
+        {
+            effects.objects[i] = Effect("Explosion" + i);
+        }
         effects.transforms = new Transform[] { Child("PlayerEffectPoint", effects.transform, true).transform, Child("EnemyEffectPoint", effects.transform, true).transform };
         effects.transforms[0].position = new Vector3(0, 1, 0);
         effects.transforms[1].position = new Vector3(0, 1, 0);
