@@ -49,6 +49,7 @@ public abstract class MatchTest : IDisposable
             if (p.aiController != null)
             {
                 p.aiController.enabled = false;
+                p.aiController.StopAllCoroutines();
             }
         }
     }

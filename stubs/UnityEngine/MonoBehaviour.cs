@@ -41,7 +41,8 @@ namespace UnityEngine
         {
             foreach (Coroutine c in coroutines.ToArray())
             {
-                if (isActiveAndEnabled && c.IsReady())
+                // A disabled script's coroutines go on; an inactive object's do not.
+                if (IsAlive() && gameObject.activeInHierarchy && c.IsReady())
                 {
                     c.Step();
                 }
