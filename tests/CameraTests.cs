@@ -8,8 +8,8 @@ public class CameraTests : MatchTest
     {
         StartMatch();
         StopAi();
-        Camera view = Camera.main;
-        CameraScript zoom = view.GetComponent<CameraScript>();
+        CameraScript zoom = GameObject.Find("Main Camera").GetComponent<CameraScript>();
+        Camera view = zoom.GetComponent<Camera>();
         Place(Enemy, 7, "left");
         Wait(2);
         Assert.Equal(zoom.maxZoomDistance, view.orthographicSize);

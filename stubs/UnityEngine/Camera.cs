@@ -7,23 +7,6 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float aspect = 16f / 9f;
 
-        // The first active camera tagged MainCamera.
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject o in Engine.objects)
-                {
-                    Camera c = o.GetComponent<Camera>();
-                    if (c != null && c.isActiveAndEnabled && o.tag == "MainCamera")
-                    {
-                        return c;
-                    }
-                }
-                return null;
-            }
-        }
-
         internal bool Sees(Vector3 point)
         {
             Vector3 p = transform.position;

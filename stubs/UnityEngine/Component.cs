@@ -29,11 +29,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return gameObject.GetComponentInParent<T>();
-        }
-
         // The copy that Instantiate makes; engine state that belongs to one object starts over.
         internal virtual Component CloneFor(GameObject owner)
         {

@@ -89,7 +89,7 @@ namespace UnityEngine
             pendingScene = -1;
             frameCount = 0;
             Time.timeScale = 1f;
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0;
             Input.held.Clear();
             Input.down.Clear();
             Input.up.Clear();
@@ -104,7 +104,6 @@ namespace UnityEngine
         {
             frameCount++;
             Time.unscaledDeltaTime = frameLength;
-            Time.unscaledTime += frameLength;
             Time.deltaTime = frameLength * Time.timeScale;
             Time.time += Time.deltaTime;
             Physics2D.Step(Time.deltaTime);

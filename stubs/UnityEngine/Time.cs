@@ -8,7 +8,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float fixedDeltaTime { get { return Engine.frameLength; } }
     }
 }
