@@ -282,7 +282,9 @@ public static class Scenes
         BoxCollider2D box = sword.AddComponent<BoxCollider2D>();
         box.isTrigger = true;
         box.size = new Vector2(1, 0.5f);
-        sword.AddComponent<Animator>().AddClip(new AnimationClip("SwordAtk", 0.3f, false, new AnimationEvent(0.1f, "CastAttack", 1), new AnimationEvent(0.3f, "Remove")));
+        Animator animator = sword.AddComponent<Animator>();
+        animator.AddClip(new AnimationClip("SwordFly", 0.3f, true));
+        animator.AddClip(new AnimationClip("SwordAtk", 0.3f, false, new AnimationEvent(0.1f, "CastAttack", 1), new AnimationEvent(0.3f, "Remove")));
         OrochimaruSword script = sword.AddComponent<OrochimaruSword>();
         script.skillType = PlayerController.type_object.ENEMY;
         script.damage = 15;

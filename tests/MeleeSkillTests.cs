@@ -74,6 +74,8 @@ public class MeleeSkillTests : MatchTest
         run.timeScaleSlow = 0.25f;
         run.movingState = "Run";
         run.finishState = "RunEnd";
+        Player.animator.AddClip(new AnimationClip("Run", 0.5f, true));
+        Player.animator.AddClip(new AnimationClip("RunEnd", 0.3f, false, new AnimationEvent(0.1f, "CastSkillAttack", 1)));
         run.StartMoveSkill();
         run.ChangeToRun();
         Assert.Equal(0.25f, Time.timeScale);
@@ -83,7 +85,8 @@ public class MeleeSkillTests : MatchTest
         Assert.Equal("RunEnd", Player.animator.currentState);
         Assert.Equal(run.slowMoveSpeed, run.moveSpeed);
 
-        run.CastSkillAttack(1);
+        // The finish clip plays on while the enemy is in reach, so its hit comes before the timer ends.
+        Wait(0.25f);
         Assert.Equal(80, Enemy.health);
         Assert.Equal("Die", Enemy.animator.currentState);
         Assert.Equal(1f, Time.timeScale);

@@ -37,6 +37,18 @@ public class SkillObjectTests : MatchTest
         Assert.Equal("Die", Player.animator.currentState);
         Wait(0.3f);
         Assert.True(sword == null);
+
+        // A sword that touches the player on its first frame strikes at once.
+        Wait(0.5f);
+        Enemy.ChangeToIdle();
+        Player.ChangeToIdle();
+        Place(Player, 0.8f, "right");
+        Enemy.skillStatus[2].canUseSkill = true;
+        Enemy.UseSkill(3);
+        Wait(0.25f);
+        sword = GameObject.Find("Sword(Clone)");
+        Assert.Equal("SwordAtk", sword.GetComponent<Animator>().currentState);
+        Assert.Equal(70, Player.health);
     }
 
     [Fact]

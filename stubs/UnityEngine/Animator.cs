@@ -1,5 +1,7 @@
-// Stand-in for the game engine: plays one state at a time. Play starts the state's clip over; the
-// clip's events call their methods on the object as its time passes.
+// Stand-in for the game engine: plays one state at a time. Play starts a state's clip from the
+// beginning, unless that state is already playing, which goes on; the clip's events call their
+// methods on the object as its time passes. The first clip added is the default state, entered
+// by itself once the object is active.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,6 +10,7 @@ namespace UnityEngine
     {
         public AnimatorUpdateMode updateMode;
         Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
+        string defaultState;
         float stateTime;
         int plays;
 
@@ -16,10 +19,15 @@ namespace UnityEngine
         public void AddClip(AnimationClip clip)
         {
             clips[clip.name] = clip;
+            defaultState = defaultState ?? clip.name;
         }
 
         public void Play(string stateName)
         {
+            if (stateName == currentState)
+            {
+                return;
+            }
             currentState = stateName;
             stateTime = 0;
             plays++;
@@ -34,6 +42,10 @@ namespace UnityEngine
 
         internal void Advance()
         {
+            if (currentState == null && defaultState != null)
+            {
+                Play(defaultState);
+            }
             AnimationClip clip;
             if (currentState == null || !clips.TryGetValue(currentState, out clip))
             {

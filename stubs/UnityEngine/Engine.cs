@@ -106,18 +106,10 @@ namespace UnityEngine
             Time.unscaledDeltaTime = frameLength;
             Time.deltaTime = frameLength * Time.timeScale;
             Time.time += Time.deltaTime;
+            // A new script starts before its first physics step and its first Update.
+            StartNew();
             Physics2D.Step(Time.deltaTime);
-            List<MonoBehaviour> behaviours;
-            do
-            {
-                behaviours = Behaviours().FindAll(b => b.awoken && !b.started && b.isActiveAndEnabled);
-                foreach (MonoBehaviour b in behaviours)
-                {
-                    b.started = true;
-                    Guard(() => b.Call("Start"));
-                }
-            }
-            while (behaviours.Count > 0);
+            StartNew();
             Call("Update");
             foreach (MonoBehaviour b in Behaviours())
             {
@@ -134,6 +126,21 @@ namespace UnityEngine
             Call("LateUpdate");
             CheckVisibility();
             EndFrame();
+        }
+
+        static void StartNew()
+        {
+            List<MonoBehaviour> behaviours;
+            do
+            {
+                behaviours = Behaviours().FindAll(b => b.awoken && !b.started && b.isActiveAndEnabled);
+                foreach (MonoBehaviour b in behaviours)
+                {
+                    b.started = true;
+                    Guard(() => b.Call("Start"));
+                }
+            }
+            while (behaviours.Count > 0);
         }
 
         static void Call(string message)
