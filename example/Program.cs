@@ -3,11 +3,12 @@ using System.IO;
 using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Plays one match from the terminal. Commands, one a line, until the input ends:
 ///   press KEY | release KEY | tap KEY   a key by its KeyCode name (LeftArrow, Space, A, ...)
-///   call OBJECT METHOD [NUMBER]         a button's method on the named object
+///   call OBJECT METHOD [NUMBER]         a button's method on the named object; prints what it returns
 ///   wait N                              N frames of 1/60 s, then one status line
 /// Flags: --training, --team, --test-skill.
 /// </summary>
@@ -89,7 +90,11 @@ public static class Program
             MethodInfo method = b.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance);
             if (method != null)
             {
-                method.Invoke(b, argument == null ? null : new[] { argument });
+                object result = method.Invoke(b, argument == null ? null : new[] { argument });
+                if (method.ReturnType != typeof(void))
+                {
+                    Console.WriteLine(result);
+                }
                 return;
             }
         }
@@ -109,7 +114,22 @@ public static class Program
                         + " " + p.currentState + " " + p.GetComponent<Animator>().currentState + " health " + p.health;
                 }
             }
-            status += " | result \"" + GameController.Instance.resultText.text + "\" coins \"" + GameController.Instance.coinTxt.text + "\"";
+            GameController game = GameController.Instance;
+            status += " | bars " + PlayerHealthBar.instance.slider.value.ToString("0.00") + " " + EnemyHealthBar.instance.slider.value.ToString("0.00") + " | overlays";
+            foreach (Image overlay in SkillControlGroup.instance.overlayBtn)
+            {
+                status += " " + overlay.fillAmount.ToString("0.00");
+            }
+            status += " | panels";
+            foreach (GameObject panel in new[] { game.infoGroup, game.gameoverPanel, game.pausePanel, game.helpPanel, game.rewardVideoBtn, game.doubleCoinPanel })
+            {
+                if (panel.activeSelf)
+                {
+                    status += " " + panel.name;
+                }
+            }
+            status += " | zoom " + GameObject.Find("Main Camera").GetComponent<Camera>().orthographicSize.ToString("0.00");
+            status += " | result \"" + game.resultText.text + "\" coins \"" + game.coinTxt.text + "\"";
         }
         Console.WriteLine(status + " | saved coins " + DataScript.Instance.GetCoin());
     }

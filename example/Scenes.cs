@@ -14,8 +14,8 @@ public static class Scenes
     static readonly List<GameObject> built = new List<GameObject>();
 
     /// <summary>
-    /// Registers the scenes, loads the first, then the match as a menu would, and lets the match
-    /// begin, as the intro animation would.
+    /// Registers the scenes, loads the first, then the match as a menu would, and returns once the
+    /// match has started.
     /// </summary>
     public static void StartMatch()
     {
@@ -26,8 +26,8 @@ public static class Scenes
         Engine.RegisterScene(1, BuildMatch);
         Engine.LoadFirstScene();
         Application.LoadLevel(1);
-        Engine.RunFrames(1);
-        GameObject.Find("InputController").GetComponent<InputController>().hasStart = true;
+        // The match is built at the end of the first frame and starts in the second.
+        Engine.RunFrames(2);
     }
 
     static void BuildFirstScene()
@@ -74,10 +74,10 @@ public static class Scenes
         Make("HealthWatcher").AddComponent<HealthWatcher>();
         Make("CoinController").AddComponent<CoinController>();
         GameObject playerBar = Make("PlayerHealthBar");
-        playerBar.AddComponent<Slider>();
+        playerBar.AddComponent<Slider>().value = 1;
         playerBar.AddComponent<PlayerHealthBar>();
         GameObject enemyBar = Make("EnemyHealthBar");
-        enemyBar.AddComponent<Slider>();
+        enemyBar.AddComponent<Slider>().value = 1;
         enemyBar.AddComponent<EnemyHealthBar>();
 
         SkillControlGroup skills = Make("SkillControlGroup").AddComponent<SkillControlGroup>();
@@ -88,7 +88,8 @@ public static class Scenes
             skills.skillBtns[i] = Child("SkillBtn" + (i + 1), skills.transform, true);
             skills.overlayBtn[i] = Child("Overlay", skills.skillBtns[i].transform, true).AddComponent<Image>();
         }
-        Make("InputController").AddComponent<InputController>();
+        // The match begins at once, as after the intro animation.
+        Make("InputController").AddComponent<InputController>().hasStart = true;
 
         GameObject cameraObject = Make("Main Camera");
         cameraObject.tag = "MainCamera";
@@ -265,7 +266,7 @@ public static class Scenes
         animator.AddClip(new AnimationClip("Jump", 0.5f, false));
         animator.AddClip(new AnimationClip("Damaged", 0.3f, false));
         animator.AddClip(new AnimationClip("Die", 1, false));
-        animator.AddClip(new AnimationClip("Teleport", 0.3f, false));
+        animator.AddClip(new AnimationClip("Teleport", 0.3f, false, new AnimationEvent(0.3f, "ChangeToDynamicBody")));
         for (int i = 1; i <= fighter.maxTypeAtk; i++)
         {
             // The last hit of the combo is the strong one.

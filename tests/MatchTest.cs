@@ -34,7 +34,6 @@ public abstract class MatchTest : IDisposable
     protected void StartMatch()
     {
         Scenes.StartMatch();
-        Engine.RunFrames(1);
     }
 
     protected static PlayerController[] Fighters { get { return PlayerSpawner.instance.characterHolder.players; } }
