@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Sums each side's health into its health bar, and starts GameController.GameOver once, when a
-/// side has no health left.
+/// Sums each side's health into its health bar, removes each fallen fighter once, and starts
+/// GameController.GameOver once, when a side has no health left.
 /// </summary>
 public class HealthWatcher : MonoBehaviour
 {
@@ -12,6 +13,7 @@ public class HealthWatcher : MonoBehaviour
     float maxPlayersHealth;
     float maxEnemiesHealth;
     bool hasGameOver;
+    readonly List<PlayerController> fallen = new List<PlayerController>();
 
     void Awake()
     {
@@ -32,6 +34,14 @@ public class HealthWatcher : MonoBehaviour
     {
         currentPlayersHealth = SumHealth(PlayerController.type_object.PLAYER);
         currentEnemiesHealth = SumHealth(PlayerController.type_object.ENEMY);
+        foreach (PlayerController p in PlayerSpawner.instance.characterHolder.players)
+        {
+            if (p != null && p.health <= 0 && !fallen.Contains(p))
+            {
+                fallen.Add(p);
+                p.RemoveComponentWhenDie();
+            }
+        }
         PlayerHealthBar.instance.SetValue(currentPlayersHealth / maxPlayersHealth);
         EnemyHealthBar.instance.SetValue(currentEnemiesHealth / maxEnemiesHealth);
         if (!hasGameOver && (currentPlayersHealth <= 0 || currentEnemiesHealth <= 0))

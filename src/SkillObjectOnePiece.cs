@@ -70,7 +70,7 @@ public class SkillObjectOnePiece : MoveAbleObject
         OnePieceSoundManager.Instance.MakeNormalHitSound();
     }
 
-    void OnTriggerEnter2D(Collider2D other)
+    void OnTriggerStay2D(Collider2D other)
     {
         if (IsEnemy(other))
         {

@@ -7,7 +7,8 @@ public class SkillObjectOnepieceOneHit : SkillObjectOnePiece
 {
     public bool hasHit;
 
-    void OnTriggerEnter2D(Collider2D other)
+    // Replaces the base's contact hit.
+    void OnTriggerStay2D(Collider2D other)
     {
         if (!hasHit && IsEnemy(other))
         {

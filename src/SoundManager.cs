@@ -22,7 +22,8 @@ public class SoundManager : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        isSoundEnable = PlayerPrefs.GetInt("sound") == 1;
+        // A preference never set counts as on, whichever sound manager wakes first.
+        isSoundEnable = !PlayerPrefs.HasKey("sound") || PlayerPrefs.GetInt("sound") == 1;
     }
 
     public void MakeClickSound()

@@ -95,17 +95,19 @@ public class AiTests : MatchTest
     }
 
     [Fact]
-    public void ItTargetsTheNearestLivingFighterAndLooksAgainWhenItsTargetIsGone()
+    public void ItTargetsTheNearestLivingFighterAndAnotherOnceItsTargetHasFallen()
     {
         Restart();
         Scenes.isTeamBattle = true;
         StartMatch();
         Assert.Same(Player, Ai.enemy);
-        Player.health = 0;
+        Place(Fighters[1], 1, "right");
         Assert.Same(Fighters[1], Enemy.GetComponent<FindTarget>().UpdateTargetEnemy());
 
-        Object.Destroy(Player.gameObject);
-        Engine.RunFrames(2);
+        Player.GetStrongAttack(Player.health);
+        Wait(2.1f);
+        Assert.True(Player == null);
         Assert.Same(Fighters[1], Ai.enemy);
+        Assert.Same(Fighters[1], Fighters[3].aiController.enemy);
     }
 }

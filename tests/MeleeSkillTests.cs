@@ -122,7 +122,7 @@ public class MeleeSkillTests : MatchTest
     [Fact]
     public void TheBoxSkillsStrikeTheFightersInTheirBoxOrOnTheirRay()
     {
-        GameObject box = Thing("JumpBox", -0.5f, 1, false);
+        GameObject box = Thing("JumpBox", -0.5f, 1);
         box.transform.parent = Player.transform;
         SkillBoxHelper boxHelper = box.AddComponent<SkillBoxHelper>();
         boxHelper.characterController = Player;
@@ -132,7 +132,9 @@ public class MeleeSkillTests : MatchTest
         ChojiJumpDefendSkill jump = Player.gameObject.AddComponent<ChojiJumpDefendSkill>();
         jump.jumpBox = boxHelper;
         jump.yForce = 300;
-        Engine.RunFrames(1);
+        // The enemy stands in the trigger box, and only the box's cast hits it.
+        Engine.RunFrames(2);
+        Assert.Equal(100, Enemy.health);
 
         jump.CastAtkBox(0);
         Assert.Equal(90, Enemy.health);

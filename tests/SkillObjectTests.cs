@@ -57,7 +57,7 @@ public class SkillObjectTests : MatchTest
         SkillObjectOnePiece skill = Skill<SkillObjectOnePiece>("Shard", 0);
         skill.isLightSkill = true;
         Place(Enemy, 0.2f, "left");
-        Engine.RunFrames(1);
+        Engine.RunFrames(2);
         Assert.Equal(90, Enemy.health);
         Assert.Equal("Damaged", Enemy.animator.currentState);
 
@@ -87,6 +87,7 @@ public class SkillObjectTests : MatchTest
         Assert.True(leg.moveSpeedX < 0);
         Wait(1);
         Assert.True(leg == null);
+        Assert.Equal(90, Enemy.health);
     }
 
     [Fact]
@@ -100,7 +101,7 @@ public class SkillObjectTests : MatchTest
         Assert.Equal("WebCatch", web.GetComponent<Animator>().currentState);
         Place(Enemy, 3, "left");
         Engine.RunFrames(1);
-        Assert.Equal(3, web.transform.position.x);
+        Assert.Equal(Enemy.transform.position.x, web.transform.position.x);
 
         Enemy.ChangeToBatTu();
         KidomaruWeb second = Skill<KidomaruWeb>("Web2", 2.8f);
@@ -193,7 +194,6 @@ public class SkillObjectTests : MatchTest
         GameObject shard = Thing("Shard", 0, 0, true, true);
         SkillObjectOnePiece shardScript = shard.AddComponent<SkillObjectOnePiece>();
         shardScript.damage = 5;
-        shardScript.isLightSkill = true;
         SkillObjectOnePiece mirrorSide = Skill<SkillObjectOnePiece>("Mirror", 0);
         IceMirror mirror = mirrorSide.gameObject.AddComponent<IceMirror>();
         mirror.rayOrigional = mirror.transform;

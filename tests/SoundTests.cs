@@ -20,6 +20,15 @@ public class SoundTests : MatchTest
     }
 
     [Fact]
+    public void SoundIsOnForAFreshSaveWhicheverManagerWakesFirst()
+    {
+        new GameObject("SoundManager").AddComponent<SoundManager>().hitSound = new AudioClip("hit", 0.5f);
+        StartMatch();
+        SoundManager.Instance.HitSound();
+        Assert.Single(Engine.playedSounds);
+    }
+
+    [Fact]
     public void TheSoundPreferenceSilencesBothManagers()
     {
         PlayerPrefs.SetInt("sound", 0);
