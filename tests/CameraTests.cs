@@ -14,7 +14,10 @@ public class CameraTests : MatchTest
         Wait(2);
         Assert.Equal(zoom.maxZoomDistance, view.orthographicSize);
 
+        // Both fighters must be near before it zooms in.
         Place(Enemy, 1, "left");
+        Wait(3);
+        Assert.Equal(zoom.maxZoomDistance, view.orthographicSize);
         Place(Player, -1, "right");
         Wait(3);
         Assert.Equal(zoom.minZoomDistance, view.orthographicSize);

@@ -23,14 +23,14 @@ public class EndOfMatchTests : MatchTest
         Assert.Equal(GameState.GameOver, Game.GSM.gameState);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("You Win", Game.resultText.text);
-        Assert.Equal("" + CoinController.SOLO_REWARD_COIN, Game.coinTxt.text);
+        Assert.Equal("50", Game.coinTxt.text);
         Assert.True(Game.gameoverPanel.activeSelf);
         Assert.True(Game.rewardVideoBtn.activeSelf);
         Assert.True(AdService.bannerShowing);
 
         Tap(KeyCode.Escape);
         Assert.Equal(0, Application.loadedLevel);
-        Assert.Equal(CoinController.SOLO_REWARD_COIN, DataScript.Instance.GetCoin());
+        Assert.Equal(50, DataScript.Instance.GetCoin());
         Assert.Equal(1f, Time.timeScale);
     }
 
@@ -57,7 +57,7 @@ public class EndOfMatchTests : MatchTest
         Assert.Equal(GameState.Playing, Game.GSM.gameState);
         Fighters[3].GetStrongAttack(100);
         Wait(Game.delayGameOver + 0.1f);
-        Assert.Equal("" + CoinController.TEAM_REWARD_COIN, Game.coinTxt.text);
+        Assert.Equal("100", Game.coinTxt.text);
     }
 
     [Fact]
@@ -99,7 +99,7 @@ public class EndOfMatchTests : MatchTest
         Wait(Game.delayGameOver + 0.1f);
         Tap(KeyCode.R);
         Assert.Equal(1, Application.loadedLevel);
-        Assert.Equal(CoinController.SOLO_REWARD_COIN, DataScript.Instance.GetCoin());
+        Assert.Equal(50, DataScript.Instance.GetCoin());
         Engine.RunFrames(1);
         Assert.Equal(100, Enemy.health);
         Assert.Equal(GameState.Playing, Game.GSM.gameState);
@@ -115,10 +115,10 @@ public class EndOfMatchTests : MatchTest
         Assert.False(Game.gameoverPanel.activeSelf);
         Game.ClickYesToWatchVideo();
         Assert.Equal(1, AdService.videosShown);
-        Assert.Equal("" + 2 * CoinController.SOLO_REWARD_COIN, Game.coinTxt.text);
+        Assert.Equal("100", Game.coinTxt.text);
         Assert.True(Game.gameoverPanel.activeSelf);
         Game.Quit();
-        Assert.Equal(2 * CoinController.SOLO_REWARD_COIN, DataScript.Instance.GetCoin());
+        Assert.Equal(100, DataScript.Instance.GetCoin());
     }
 
     [Fact]

@@ -97,6 +97,7 @@ public class HitTests : MatchTest
         Enemy.gameObject.SendMessage("GetDamage", 10f);
         Assert.Equal(90, Enemy.health);
         Assert.Equal(State.STUN, Enemy.currentState);
+        Assert.Equal("Damaged", Enemy.animator.currentState);
         Assert.Equal(AI.type_behaviour.DAMAGED, Enemy.aiController.current_behaviour);
         Assert.Equal(0.9f, EnemyHealthBar.instance.slider.value, 3);
     }

@@ -56,10 +56,13 @@ public class SkillObjectTests : MatchTest
     {
         SkillObjectOnePiece skill = Skill<SkillObjectOnePiece>("Shard", 0);
         skill.isLightSkill = true;
-        Place(Enemy, 0.2f, "left");
+        Place(Enemy, 0.2f, "right");
         Engine.RunFrames(2);
         Assert.Equal(90, Enemy.health);
         Assert.Equal("Damaged", Enemy.animator.currentState);
+        Assert.Equal(-1, Enemy.GetIntDirection());
+        Assert.Contains(Engine.playedSounds, s => s.clip.name == "hit");
+        Assert.True(GameObject.Find("HitEffect1(Clone)") != null || GameObject.Find("HitEffect2(Clone)") != null);
 
         Place(Player, 0.5f, "left");
         Enemy.ChangeToIdle();
