@@ -56,6 +56,13 @@ public static class Scenes
         ground.tag = "Ground";
         ground.transform.position = new Vector3(0, -0.5f, 0);
         ground.AddComponent<BoxCollider2D>().size = new Vector2(40, 1);
+        // The walls stop a knocked-back fighter's centre at minPointX and maxPointX.
+        foreach (float side in new float[] { -1, 1 })
+        {
+            GameObject wall = Make(side < 0 ? "LeftWall" : "RightWall");
+            wall.transform.position = new Vector3(9 * side, 10, 0);
+            wall.AddComponent<BoxCollider2D>().size = new Vector2(1, 21);
+        }
 
         GameController game = Make("GameController").AddComponent<GameController>();
         game.delayGameOver = 1;

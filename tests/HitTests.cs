@@ -44,6 +44,15 @@ public class HitTests : MatchTest
     }
 
     [Fact]
+    public void AKnockBackStopsAtTheArenaSide()
+    {
+        Place(Player, -6, "right");
+        Player.GetStrongAttack(10, 500, 100);
+        Wait(1);
+        Assert.Equal(GameController.Instance.minPointX, Player.transform.position.x, 2);
+    }
+
+    [Fact]
     public void AKilledFighterStaysDown()
     {
         Player.GetLightAttack(100);

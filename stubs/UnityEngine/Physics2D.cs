@@ -1,6 +1,8 @@
 // Stand-in for the game engine: plain 2D physics. Rays touch every active collider, nearest
 // first. Dynamic bodies fall and come to rest on the non-trigger colliders without a body below
-// them; triggers report when they start and go on overlapping another collider.
+// them; moving sideways into one of those colliders sets them back at its side and stops their
+// sideways velocity, while resting on its top is no sideways hit. Triggers report when they start
+// and go on overlapping another collider.
 using System;
 using System.Collections.Generic;
 
@@ -95,6 +97,10 @@ namespace UnityEngine
                 Vector2 move = body.velocity * dt;
                 o.transform.position = o.transform.position + (Vector3)move;
                 Collider2D own = o.GetComponent<Collider2D>();
+                if (own != null && !own.isTrigger)
+                {
+                    Side(body, own, move.x, colliders);
+                }
                 Collider2D ground = own != null && !own.isTrigger && body.velocity.y <= 0 ? Land(body, own, move.y, colliders) : null;
                 Collider2D last;
                 contacts.TryGetValue(body, out last);
@@ -114,6 +120,45 @@ namespace UnityEngine
             Triggers(colliders);
         }
 
+        // Sets the body back at the side of a collider it has just run into.
+        static void Side(Rigidbody2D body, Collider2D own, float moveX, List<Collider2D> colliders)
+        {
+            Bounds box = own.bounds;
+            foreach (Collider2D c in colliders)
+            {
+                if (!Solid(c, own))
+                {
+                    continue;
+                }
+                Bounds other = c.bounds;
+                if (box.min.y >= other.max.y - 0.05f || box.max.y <= other.min.y)
+                {
+                    continue;
+                }
+                float back = 0;
+                if (moveX > 0 && box.max.x > other.min.x && box.max.x - moveX <= other.min.x)
+                {
+                    back = other.min.x - box.max.x;
+                }
+                else if (moveX < 0 && box.min.x < other.max.x && box.min.x - moveX >= other.max.x)
+                {
+                    back = other.max.x - box.min.x;
+                }
+                if (back != 0)
+                {
+                    body.transform.position = body.transform.position + new Vector3(back, 0, 0);
+                    body.velocity = new Vector2(0, body.velocity.y);
+                    return;
+                }
+            }
+        }
+
+        // Whether a collider stops another body: not a trigger, not the body's own, with no body.
+        static bool Solid(Collider2D c, Collider2D own)
+        {
+            return !c.isTrigger && c.gameObject != own.gameObject && c.GetComponent<Rigidbody2D>() == null;
+        }
+
         // Sets the body on the top of a collider it has just reached from above.
         static Collider2D Land(Rigidbody2D body, Collider2D own, float moveY, List<Collider2D> colliders)
         {
@@ -121,7 +166,7 @@ namespace UnityEngine
             float lastBottom = box.min.y - moveY;
             foreach (Collider2D c in colliders)
             {
-                if (c.isTrigger || c.gameObject == own.gameObject || c.GetComponent<Rigidbody2D>() != null)
+                if (!Solid(c, own))
                 {
                     continue;
                 }
