@@ -97,11 +97,12 @@ namespace UnityEngine
                 Vector2 move = body.velocity * dt;
                 o.transform.position = o.transform.position + (Vector3)move;
                 Collider2D own = o.GetComponent<Collider2D>();
-                if (own != null && !own.isTrigger)
+                bool blocked = own != null && !own.isTrigger;
+                if (blocked)
                 {
                     Side(body, own, move.x, colliders);
                 }
-                Collider2D ground = own != null && !own.isTrigger && body.velocity.y <= 0 ? Land(body, own, move.y, colliders) : null;
+                Collider2D ground = blocked && body.velocity.y <= 0 ? Land(body, own, move.y, colliders) : null;
                 Collider2D last;
                 contacts.TryGetValue(body, out last);
                 if (last != ground)
