@@ -53,6 +53,17 @@ public class HitTests : MatchTest
     }
 
     [Fact]
+    public void ADashStopsAtTheArenaSide()
+    {
+        Place(Player, -6, "left");
+        Player.skillStatus[2].canUseSkill = true;
+        Tap(KeyCode.F);
+        Wait(1.5f);
+        Assert.Equal("Idle", Player.animator.currentState);
+        Assert.Equal(GameController.Instance.minPointX, Player.transform.position.x, 2);
+    }
+
+    [Fact]
     public void AKilledFighterStaysDown()
     {
         Player.GetLightAttack(100);

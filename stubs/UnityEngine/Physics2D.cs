@@ -1,8 +1,9 @@
 // Stand-in for the game engine: plain 2D physics. Rays touch every active collider, nearest
 // first. Dynamic bodies fall and come to rest on the non-trigger colliders without a body below
-// them; moving sideways into one of those colliders sets them back at its side and stops their
-// sideways velocity, while resting on its top is no sideways hit. Triggers report when they start
-// and go on overlapping another collider.
+// them; moving sideways into one of those colliders, by velocity or by a move of the transform
+// since the last step, sets them back at its side and stops their sideways velocity, while resting
+// on its top is no sideways hit. Triggers report when they start and go on overlapping another
+// collider.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +13,7 @@ namespace UnityEngine
     {
         public static Vector2 gravity = new Vector2(0, -9.81f);
         static readonly Dictionary<Rigidbody2D, Collider2D> contacts = new Dictionary<Rigidbody2D, Collider2D>();
+        static readonly Dictionary<Rigidbody2D, float> lastX = new Dictionary<Rigidbody2D, float>();
         static HashSet<(Collider2D, Collider2D)> overlaps = new HashSet<(Collider2D, Collider2D)>();
 
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance)
@@ -80,6 +82,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             contacts.Clear();
+            lastX.Clear();
             overlaps.Clear();
         }
 
@@ -98,10 +101,12 @@ namespace UnityEngine
                 o.transform.position = o.transform.position + (Vector3)move;
                 Collider2D own = o.GetComponent<Collider2D>();
                 bool blocked = own != null && !own.isTrigger;
+                float x;
                 if (blocked)
                 {
-                    Side(body, own, move.x, colliders);
+                    Side(body, own, lastX.TryGetValue(body, out x) ? o.transform.position.x - x : move.x, colliders);
                 }
+                lastX[body] = o.transform.position.x;
                 Collider2D ground = blocked && body.velocity.y <= 0 ? Land(body, own, move.y, colliders) : null;
                 Collider2D last;
                 contacts.TryGetValue(body, out last);
