@@ -16,7 +16,7 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        Engine.prefsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "fighting-game", "PlayerPrefs.txt");
+        Engine.prefsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "fighting-game", "PlayerPrefs.txt");
         Engine.Reported += message => Console.WriteLine("[" + message + "]");
         AdService.Reported += message => Console.WriteLine("[ad: " + message + "]");
         Scenes.isTrainingMode = Array.IndexOf(args, "--training") >= 0;

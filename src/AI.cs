@@ -264,7 +264,7 @@ public class AI : MonoBehaviour
                     // flag.
                     return;
                 }
-                if (HasTouchEdgeScreen())
+                if (!isSafe && HasTouchEdgeScreen())
                 {
                     hasTouchEdgeScreen = true;
                     if (UnityEngine.Random.value > percentJump)
@@ -301,9 +301,8 @@ public class AI : MonoBehaviour
                     }
                     else
                     {
-                        // isSafe both ends the flight and stops a second coroutine from starting
-                        // on later frames.
-                        if (!isSafe)
+                        // A finished flight, safe or at the edge, starts no second coroutine.
+                        if (!HasFinishRunawayState())
                         {
                             isSafe = true;
                             StartCoroutine(ChangeBehaviourAfterRunaway());

@@ -106,6 +106,7 @@ public class AdmobManager : MonoBehaviour {
 		if(!isRequestingBanner && !hasLoadBanner)
 		{
 			isRequestingBanner = true;
+			DestroyBanner ();
 			this.bannerView = new BannerView (bannerId, AdSize.Banner, AdPosition.Bottom);
 	
 
@@ -170,7 +171,10 @@ public class AdmobManager : MonoBehaviour {
 			return;
 		}
 		// A new InterstitialAd is created for each load. The close handler reloads, so another ad
-		// is queued after each one is shown.
+		// is queued after each one is shown. The one before it is destroyed.
+		if (interstitial != null) {
+			interstitial.Destroy ();
+		}
 		interstitial = new InterstitialAd (fullAdsId);
 
 		interstitial.OnAdClosed += HandleOnFullAdsClose;

@@ -36,6 +36,7 @@ public class DashAttack : MonoBehaviour
             if (characterController.IsStun())
             {
                 isMoving = false;
+                currentTimeMoving = 0;
                 return;
             }
             currentTimeMoving += Time.deltaTime;

@@ -23,11 +23,11 @@ public class HutSkill : MonoBehaviour
             {
                 foreach (RaycastHit2D h in hits)
                 {
-                    // Every collider hit must carry a PlayerController.
-                    if (h.collider.GetComponent<PlayerController>().currentTypeObject == PlayerController.type_object.ENEMY)
+                    // Colliders without a PlayerController are passed over.
+                    if (h.collider.GetComponent<PlayerController>() != null && h.collider.GetComponent<PlayerController>().currentTypeObject == PlayerController.type_object.ENEMY)
                     {
                         h.collider.GetComponent<Animator>().Play("Damaged");
-                        h.collider.transform.Translate((new Vector2(hutSpeed * Time.deltaTime ,0)));
+                        h.collider.transform.Translate((new Vector2(hutSpeed * Time.deltaTime ,0)), Space.World);
                     }
                 }
             }

@@ -37,6 +37,7 @@ public class KyubiFastAtk : MonoBehaviour
             if (characterController.IsStun())
             {
                 isMoving = false;
+                currentTimeMoving = 0;
                 return;
             }
             currentTimeMoving += Time.deltaTime;

@@ -29,11 +29,12 @@ public class MovingSkillHelper : MonoBehaviour
         {
             // Dividing by timeScaleSlow undoes the global slow-down for this character. With
             // timeScaleSlow 0.25, a real frame of 0.016 s gives a deltaTime of 0.004, and
-            // 0.004/0.25 = 0.016. timeScaleSlow must not be zero.
-            transform.Translate(new Vector2(moveSpeed*Time.deltaTime/timeScaleSlow,0));
+            // 0.004/0.25 = 0.016. Once CastSkillAttack restores normal time it divides by 1.
+            // timeScaleSlow must not be zero.
+            transform.Translate(new Vector2(moveSpeed*Time.deltaTime/Mathf.Max(Time.timeScale, timeScaleSlow),0));
 
-            // maxTimeRunning is therefore measured in real seconds while the slow-down is active.
-            currentTimeRunning += Time.deltaTime/timeScaleSlow;
+            // maxTimeRunning is therefore measured in real seconds.
+            currentTimeRunning += Time.deltaTime/Mathf.Max(Time.timeScale, timeScaleSlow);
             if (currentTimeRunning>=maxTimeRunning || playerController.HasTouchEdgeScreen())
             {
                 playerController.animator.Play(finishState);

@@ -180,7 +180,7 @@ public class PlayerController : AbstractCharacterControler
         {
             ProcessMoveRight();
         }
-        else if (Input.GetKey(KeyCode.LeftArrow))
+        else if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
             ProcessMoveLeft();
         }

@@ -19,6 +19,7 @@ public class Pupet1 : SkillObjectOnePiece
     public float deltaXToFinishPlayer;
 
     public PlayerController parentObject;
+    private bool hasFinishPlayer;
     
     // Start is called before the first frame update
     void Start()
@@ -38,8 +39,8 @@ public class Pupet1 : SkillObjectOnePiece
             // This is signed travel: it grows going out and shrinks when moveSpeedX is negative.
             currentMoveLength += moveSpeedX * Time.deltaTime;
             // Return and removal need a negative moveFinishSpeed. With maxMoveLength 5 and
-            // deltaXToFinishPlayer 1, the puppet turns at 5, calls PlayerFinish at 1 or less, and
-            // is removed at 0.
+            // deltaXToFinishPlayer 1, the puppet turns at 5, calls PlayerFinish once at 1 or
+            // less, and is removed at 0.
             if (currentMoveLength >= maxMoveLength && moveSpeedX>0)
             {
                 ChangeToFinish();
@@ -50,7 +51,7 @@ public class Pupet1 : SkillObjectOnePiece
                 ChangeToAttack();
             }
 
-            if (currentMoveLength<=deltaXToFinishPlayer && moveSpeedX<0)
+            if (currentMoveLength<=deltaXToFinishPlayer && moveSpeedX<0 && !hasFinishPlayer)
             {
                 PlayerFinish();
             }
@@ -103,6 +104,7 @@ public class Pupet1 : SkillObjectOnePiece
     {
         // The coroutine is started by name, so the name must match a method on PlayerController.
         // String names are not checked at compile time.
+        hasFinishPlayer = true;
         parentObject.StartCoroutine("ReturnIdleAfterUseSkill");
     }
 

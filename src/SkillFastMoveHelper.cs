@@ -32,11 +32,11 @@ public class SkillFastMoveHelper : MonoBehaviour {
                 return;
             }
 
-            // Every collider the ray touches must carry a PlayerController. Effects repeat every
-            // frame while a target stays in the ray.
+            // Colliders without a PlayerController are passed over. Effects repeat every frame
+            // while a target stays in the ray.
             foreach (var hit in hits)
             {
-                if(hit.collider.gameObject.GetComponent<PlayerController>().currentTypeObject != playerControler.currentTypeObject)
+                if(hit.collider.gameObject.GetComponent<PlayerController>() != null && hit.collider.gameObject.GetComponent<PlayerController>().currentTypeObject != playerControler.currentTypeObject)
                 {
                     PlayerController p = hit.collider.gameObject.GetComponent<PlayerController>();
                     SpecialEffectsHelper.Instance.GenRandomSkillEffect(hit.collider.gameObject);

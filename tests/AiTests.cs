@@ -73,6 +73,30 @@ public class AiTests : MatchTest
     }
 
     [Fact]
+    public void AFlightEndingAtTheEdgeOutOfDangerChangesTheBehaviourOnce()
+    {
+        Place(Enemy, Ai.maxX, "left");
+        Place(Player, 0, "right");
+        Ai.percentJump = 1;
+        foreach (SkillStatus skill in Enemy.skillStatus)
+        {
+            skill.cooldown = 100;
+        }
+        Ai.StopAllCoroutines();
+        Ai.current_behaviour = Behaviour.RUN_AWAY;
+        Ai.ResetRunawayState();
+        Wait(Ai.delayChangeBehaviourAfterRunaway / 2 + 0.1f);
+        Assert.Equal(Behaviour.SIMPLE_ATTACK, Ai.current_behaviour);
+
+        // A new flight, already out of danger, waits out its own delay.
+        Place(Enemy, 6, "left");
+        Ai.current_behaviour = Behaviour.RUN_AWAY;
+        Ai.ResetRunawayState();
+        Wait(Ai.delayChangeBehaviourAfterRunaway * 1.75f);
+        Assert.Equal(Behaviour.RUN_AWAY, Ai.current_behaviour);
+    }
+
+    [Fact]
     public void ItJumpsOnceToDodgeASkill()
     {
         Ai.percentJump = 0;

@@ -33,6 +33,21 @@ public class DashSkillTests : MatchTest
         Assert.True(Enemy.rig2d.velocity.x > 0);
         Wait(0.5f);
         Assert.Equal(State.IDLE, Player.currentState);
+
+        // A dash cut short by a knock-down leaves the next one its full time.
+        Place(Player, -6, "right");
+        Place(Enemy, 3, "right");
+        Player.skillStatus[2].canUseSkill = true;
+        Tap(KeyCode.F);
+        Wait(0.6f);
+        Player.GetStrongAttack(5);
+        Wait(Player.shockDelay + 0.5f);
+        Place(Player, -6, "right");
+        Place(Enemy, 0, "right");
+        Player.skillStatus[2].canUseSkill = true;
+        Tap(KeyCode.F);
+        Wait(0.8f);
+        Assert.Equal(60, Enemy.health);
     }
 
     [Fact]
@@ -60,6 +75,22 @@ public class DashSkillTests : MatchTest
         Wait(0.5f);
         Assert.Equal(85, Player.health);
         Assert.Equal("Die", Player.animator.currentState);
+
+        // A run cut short by a knock-down leaves the next one its full time.
+        Wait(Player.shockDelay + 0.5f);
+        Place(Enemy, 4, "left");
+        Place(Player, -4, "right");
+        Enemy.skillStatus[0].canUseSkill = true;
+        Enemy.UseSkill(1);
+        Wait(0.4f);
+        Enemy.GetStrongAttack(5);
+        Wait(Enemy.shockDelay + 0.5f);
+        Place(Enemy, 4, "left");
+        Place(Player, -1, "right");
+        Enemy.skillStatus[0].canUseSkill = true;
+        Enemy.UseSkill(1);
+        Wait(0.8f);
+        Assert.Equal(70, Player.health);
     }
 
     [Fact]

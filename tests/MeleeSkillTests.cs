@@ -94,8 +94,10 @@ public class MeleeSkillTests : MatchTest
     }
 
     [Fact]
-    public void TheFastMoveShowsHitsAndTheSuctionDrawsInOnlyEnemies()
+    public void TheFastMoveShowsHitsAndThePushMovesOnlyEnemiesRight()
     {
+        // Rays that cross a collider without a fighter pass over it.
+        Thing("Rock", -0.5f, 1);
         SkillFastMoveHelper fast = Player.gameObject.AddComponent<SkillFastMoveHelper>();
         fast.rayOrigionl = Player.transform;
         fast.rayLength = 2;
@@ -114,7 +116,7 @@ public class MeleeSkillTests : MatchTest
         push.hutSpeed = 6;
         push.isActive = true;
         Wait(0.5f);
-        Assert.True(Enemy.transform.position.x < -1);
+        Assert.True(Enemy.transform.position.x > 2);
         Assert.Equal("Damaged", Enemy.animator.currentState);
         Assert.True(Player.transform.position.x < -0.9f);
     }

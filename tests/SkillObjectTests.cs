@@ -130,8 +130,16 @@ public class SkillObjectTests : MatchTest
         Assert.Equal(100, Enemy.health);
 
         puppet.ChangeToFinish();
-        Wait(1);
+        Player.Charge();
+        for (int i = 0; i < 120 && Player.currentState == PlayerController.type_state.CHARGE; i++)
+        {
+            Engine.RunFrames(1);
+        }
         Assert.Equal(PlayerController.type_state.IDLE, Player.currentState);
+        // The owner is returned to idle once: a charge right after it holds.
+        Player.Charge();
+        Wait(1);
+        Assert.Equal(PlayerController.type_state.CHARGE, Player.currentState);
         Assert.True(puppet == null);
     }
 

@@ -67,6 +67,11 @@ namespace UnityEngine
             position = position + rotation * translation;
         }
 
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            position = relativeTo == Space.World ? position + translation : position + rotation * translation;
+        }
+
         internal Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);
