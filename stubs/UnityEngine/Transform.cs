@@ -64,7 +64,7 @@ namespace UnityEngine
         // positive x.
         public void Translate(Vector3 translation)
         {
-            position = position + rotation * translation;
+            Translate(translation, Space.Self);
         }
 
         public void Translate(Vector3 translation, Space relativeTo)
