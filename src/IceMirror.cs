@@ -120,10 +120,10 @@ public class IceMirror : MonoBehaviour
 
     public int GetIntDirection()
     {
-        float rotationZ = transform.rotation.eulerAngles.y;
+        float rotationY = transform.rotation.eulerAngles.y;
         // Only a y rotation of exactly 0 counts as facing right. Any other angle, such as 180, is
         // left.
-        if (rotationZ == 0)
+        if (rotationY == 0)
         {
             return 1;
         }

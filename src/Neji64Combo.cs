@@ -145,8 +145,8 @@ public class Neji64Combo : MonoBehaviour
     
     public int GetIntDirection()
     {
-        float rotationZ = transform.rotation.eulerAngles.y;
-        if (rotationZ == 0)
+        float rotationY = transform.rotation.eulerAngles.y;
+        if (rotationY == 0)
         {
             return 1;
         }

@@ -66,8 +66,8 @@ public class NejiHoiThien : MonoBehaviour
     public int GetIntDirection()
     {
         // Only a y rotation of exactly 0 counts as facing right; anything else is left.
-        float rotationZ = transform.rotation.eulerAngles.y;
-        if (rotationZ == 0)
+        float rotationY = transform.rotation.eulerAngles.y;
+        if (rotationY == 0)
         {
             return 1;
         }

@@ -60,7 +60,7 @@ public class PlayerController : AbstractCharacterControler
     public static PlayerController instance;
     [HideInInspector]
     public BoxCollider2D box2D;
-    protected RaycastHit2D[] cr;
+    protected RaycastHit2D[] hits;
     public AI aiController;
     public bool unGetDamageWhileLying;
     public bool unShockable;
@@ -734,8 +734,8 @@ public class PlayerController : AbstractCharacterControler
     /// </summary>
     public void CastAttack(int isStrongAtk)
     {
-        cr = Physics2D.RaycastAll(box2D.bounds.center, GetIntDirection() == 1 ? Vector2.right : Vector2.left, attackLength);
-        foreach (var hit in cr)
+        hits = Physics2D.RaycastAll(box2D.bounds.center, GetIntDirection() == 1 ? Vector2.right : Vector2.left, attackLength);
+        foreach (var hit in hits)
         {
             PlayerController p = hit.collider.gameObject.GetComponent<PlayerController>();
             if (p == null)
