@@ -65,7 +65,7 @@ public class AI : MonoBehaviour
         findTargetScript = GetComponent<FindTarget>();
         skills = characterController.skillStatus;
 
-        faceRight = characterController.GetIntDirection() == 1 ? true : false;
+        faceRight = characterController.GetIntDirection() == 1;
 
         // Tuning is read from the XML asset under Resources. viewLength is not loaded here; it is
         // set whenever an attack or skill state begins.
@@ -94,7 +94,7 @@ public class AI : MonoBehaviour
         {
             enemy = findTargetScript.UpdateTargetEnemy();
         }
-        faceRight = characterController.GetIntDirection() == 1 ? true : false;
+        faceRight = characterController.GetIntDirection() == 1;
         switch (current_behaviour)
         {
             case type_behaviour.SIMPLE_ATTACK:
@@ -340,7 +340,7 @@ public class AI : MonoBehaviour
 
         // The cast length follows viewLength, which depends on whether an attack or a skill state
         // is active.
-        return Physics2D.RaycastAll((Vector2)box2D.bounds.center, GetIntDirection() == 1 ? Vector2.right : Vector2.left, viewLength);
+        return Physics2D.RaycastAll(box2D.bounds.center, GetIntDirection() == 1 ? Vector2.right : Vector2.left, viewLength);
 
     }
 

@@ -15,7 +15,7 @@ public class AkainuPunchHelper : MonoBehaviour
     public void DungNhamAtk(int isStrongAtk)
     {
 
-        hits = Physics2D.RaycastAll((Vector2)playerController.box2D.bounds.center,
+        hits = Physics2D.RaycastAll(playerController.box2D.bounds.center,
 playerController.GetIntDirection() == 1 ? Vector2.right : Vector2.left, playerController.attackLength);
         foreach (var hit in hits)
         {

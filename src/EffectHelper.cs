@@ -22,11 +22,11 @@ public class EffectHelper : SkillHelper
         if (isSkillOfEnemy)
         {
             Vector2 pos = new Vector2(PlayerController.instance.transform.position.x, transforms[1].position.y);
-            explo = Instantiate(objects[i], pos, transforms[1].rotation) as GameObject;
+            explo = Instantiate(objects[i], pos, transforms[1].rotation);
         } else
         {
             Vector2 pos = new Vector2(PlayerController.instance.transform.position.x, transforms[0].position.y);
-            explo = Instantiate(objects[i], pos, PlayerController.instance.transform.rotation) as GameObject;
+            explo = Instantiate(objects[i], pos, PlayerController.instance.transform.rotation);
         }
     }
 
@@ -34,11 +34,11 @@ public class EffectHelper : SkillHelper
     {
         // The y position is fixed at -0.7, whatever y is passed in.
         Vector3 point = new Vector3(position.x , -0.7f, position.z);
-        GameObject coin = Instantiate(coinItem, point, Quaternion.identity) as GameObject;
+        GameObject coin = Instantiate(coinItem, point, Quaternion.identity);
     }
 
     public void GenExplosionEffect(int type, Transform transformEffect)
     {
-        GameObject explo = Instantiate(objects[type], transformEffect.position, transformEffect.rotation) as GameObject;
+        GameObject explo = Instantiate(objects[type], transformEffect.position, transformEffect.rotation);
     }
 }

@@ -41,7 +41,7 @@ public class KibaDoubleHead : MonoBehaviour
         playerController = GetComponent<PlayerController>();
         animator = GetComponent<Animator>();
         skillhelper = GetComponent<UtilSkillHelper>();
-        isEnemy = playerController.currentTypeObject == PlayerController.type_object.ENEMY ? true : false;
+        isEnemy = playerController.currentTypeObject == PlayerController.type_object.ENEMY;
     }
 
     // Update is called once per frame

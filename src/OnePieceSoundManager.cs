@@ -39,8 +39,8 @@ public class OnePieceSoundManager : MonoBehaviour
 
         PlayerPrefs.Save();
         // Only the stored value 1 means enabled. Any other value counts as off.
-        isSoundEnable = PlayerPrefs.GetInt("sound") == 1 ? true : false;
-        isMusicEnable = PlayerPrefs.GetInt("music") == 1 ? true : false;
+        isSoundEnable = PlayerPrefs.GetInt("sound") == 1;
+        isMusicEnable = PlayerPrefs.GetInt("music") == 1;
     }
 
     public void MakeDapSound()

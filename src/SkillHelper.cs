@@ -19,7 +19,7 @@ public class SkillHelper : MonoBehaviour {
 
     public void SumonDestroyableObject(int i)
     {
-        GameObject skillObject = Instantiate(objects[i], transforms[i].position, transforms[i].rotation) as GameObject;
+        GameObject skillObject = Instantiate(objects[i], transforms[i].position, transforms[i].rotation);
         SkillObjectOnePiece skillScript = skillObject.GetComponent<SkillObjectOnePiece>();
         // The copy takes its skillType from this object's own SkillObjectOnePiece.
         skillScript.skillType = GetComponent<SkillObjectOnePiece>().skillType;
@@ -27,7 +27,7 @@ public class SkillHelper : MonoBehaviour {
 
     public void SumonDumbObject(int i)
     {
-        GameObject skillObject = Instantiate(objects[i], transforms[i].position, transforms[i].rotation) as GameObject;
+        GameObject skillObject = Instantiate(objects[i], transforms[i].position, transforms[i].rotation);
     }
 
 
