@@ -692,15 +692,13 @@ public class AI : MonoBehaviour
             return -1;
         }
         float distance = CaculateDistanceFromPlayer();
-        int index;
         // The longest-range skill is picked only when the enemy is beyond every skill's reach;
         // otherwise the caller falls back to a random draw.
         if (distance >= GetMaxSkillViewLength())
         {
             if (characterController.skillStatus[GetIndexOfFartestSkill()].canUseSkill)
             {
-                index = GetIndexOfFartestSkill();
-                return index;
+                return GetIndexOfFartestSkill();
             }
         }
         return -1;

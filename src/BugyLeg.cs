@@ -48,9 +48,8 @@ public class BugyLeg : SkillObjectOnepieceOneHit {
 	{
 		// The coroutine clears isMoving before its first yield, so no frame moves in the old
 		// direction before the speed flips.
-		float speed = moveSpeedX;
 		StartCoroutine (MoveBack ());
-		moveSpeedX = -speed;
+		moveSpeedX = -moveSpeedX;
 	}
 
 	IEnumerator MoveBack()

@@ -15,18 +15,17 @@ public class EffectHelper : SkillHelper
 	}
     public void GenExplosionEffect(int i, bool isSkillOfEnemy)
     {
-        GameObject explo;
         // Both branches use the player's x position. Enemy effects take their height and rotation
         // from transforms[1]. Player effects take their height from transforms[0] and face the
         // player's way.
         if (isSkillOfEnemy)
         {
             Vector2 pos = new Vector2(PlayerController.instance.transform.position.x, transforms[1].position.y);
-            explo = Instantiate(objects[i], pos, transforms[1].rotation);
+            Instantiate(objects[i], pos, transforms[1].rotation);
         } else
         {
             Vector2 pos = new Vector2(PlayerController.instance.transform.position.x, transforms[0].position.y);
-            explo = Instantiate(objects[i], pos, PlayerController.instance.transform.rotation);
+            Instantiate(objects[i], pos, PlayerController.instance.transform.rotation);
         }
     }
 
@@ -34,11 +33,11 @@ public class EffectHelper : SkillHelper
     {
         // The y position is fixed at -0.7, whatever y is passed in.
         Vector3 point = new Vector3(position.x , -0.7f, position.z);
-        GameObject coin = Instantiate(coinItem, point, Quaternion.identity);
+        Instantiate(coinItem, point, Quaternion.identity);
     }
 
     public void GenExplosionEffect(int type, Transform transformEffect)
     {
-        GameObject explo = Instantiate(objects[type], transformEffect.position, transformEffect.rotation);
+        Instantiate(objects[type], transformEffect.position, transformEffect.rotation);
     }
 }

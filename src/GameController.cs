@@ -71,7 +71,6 @@ public class GameController : MonoBehaviour
     private void ProcessWhenGameStateChange()
     {
         Debug.Log("Gamestate change from " + GSM.lastGameState + " to " + GSM.gameState);
-        GameState lastState = GSM.lastGameState;
         switch (GSM.gameState)
         {
             // Time.timeScale 0 also stalls any coroutine waiting on scaled time.

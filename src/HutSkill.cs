@@ -27,7 +27,7 @@ public class HutSkill : MonoBehaviour
                     if (h.collider.GetComponent<PlayerController>() != null && h.collider.GetComponent<PlayerController>().currentTypeObject == PlayerController.type_object.ENEMY)
                     {
                         h.collider.GetComponent<Animator>().Play("Damaged");
-                        h.collider.transform.Translate((new Vector2(hutSpeed * Time.deltaTime ,0)), Space.World);
+                        h.collider.transform.Translate(new Vector2(hutSpeed * Time.deltaTime ,0), Space.World);
                     }
                 }
             }

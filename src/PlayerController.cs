@@ -890,9 +890,7 @@ public class PlayerController : AbstractCharacterControler
 
     public RaycastHit2D[] CastView(float castLength)
     {
-        RaycastHit2D[] hits;
-        hits = Physics2D.RaycastAll(box2D.bounds.center, GetIntDirection() == 1 ? Vector2.right : Vector2.left, castLength);
-        return hits;
+        return Physics2D.RaycastAll(box2D.bounds.center, GetIntDirection() == 1 ? Vector2.right : Vector2.left, castLength);
     }
 
     public void DrawRayView(float castLength)

@@ -37,7 +37,7 @@ public class SakonGate : SkillObjectOnePiece {
 		// The ground effect inherits this skill's type.
 		groundScript.skillType = skillType;
 		yield return new WaitForSeconds (delayToDissappear);
-		GameObject smoke= Instantiate (smokeEffect, smokeEffectTransform.position, smokeEffectTransform.rotation);
+		Instantiate (smokeEffect, smokeEffectTransform.position, smokeEffectTransform.rotation);
 		yield return new WaitForSeconds (delayToRemove);
 		// Removed delayToDissappear plus delayToRemove seconds after landing.
 		Destroy (this.gameObject);

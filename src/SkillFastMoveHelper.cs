@@ -38,7 +38,6 @@ public class SkillFastMoveHelper : MonoBehaviour {
             {
                 if(hit.collider.gameObject.GetComponent<PlayerController>() != null && hit.collider.gameObject.GetComponent<PlayerController>().currentTypeObject != playerControler.currentTypeObject)
                 {
-                    PlayerController p = hit.collider.gameObject.GetComponent<PlayerController>();
                     SpecialEffectsHelper.Instance.GenRandomSkillEffect(hit.collider.gameObject);
                     OnePieceSoundManager.Instance.MakeNormalHitSound();
                 }

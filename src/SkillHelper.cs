@@ -27,7 +27,7 @@ public class SkillHelper : MonoBehaviour {
 
     public void SumonDumbObject(int i)
     {
-        GameObject skillObject = Instantiate(objects[i], transforms[i].position, transforms[i].rotation);
+        Instantiate(objects[i], transforms[i].position, transforms[i].rotation);
     }
 
 
