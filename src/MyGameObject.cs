@@ -40,11 +40,11 @@ public class MyGameObject : MonoBehaviour
         // as 1 after a 180° turn around Y, means left.
         if (transform.rotation.y == 0)
         {
-            return new Vector2(1, 0);
+            return Vector2.right;
         }
         else
         {
-            return new Vector2(-1, 0);
+            return Vector2.left;
         }
     }
 
