@@ -199,25 +199,24 @@ public class AI : MonoBehaviour
                 else
                 {
                     hits = CastView();
-                    if (hits.Length > 1)
+                    // An ally or any other collider on the ray, with no opponent, is walked past
+                    // like an empty ray, as in SIMPLE_ATTACK.
+                    if (hits.Length > 1 && IsHitPlayer(hits))
                     {
-                        if (IsHitPlayer(hits))
+                        // indexUsingSkill is 1-based while the arrays are 0-based. Skills
+                        // flagged in skillWaitPlayerIdle are held back while the enemy moves,
+                        // jumps or lies immune.
+                        if (!skillWaitPlayerIdle[indexUsingSkill - 1])
                         {
-                            // indexUsingSkill is 1-based while the arrays are 0-based. Skills
-                            // flagged in skillWaitPlayerIdle are held back while the enemy moves,
-                            // jumps or lies immune.
-                            if (!skillWaitPlayerIdle[indexUsingSkill - 1])
-                            {
-                                characterController.UseSkill(indexUsingSkill);
-                            }
-                            else if (enemy.IsMoving() || enemy.isJumping || enemy.unGetDamageWhileLying)
-                            {
-                                characterController.Charge();
-                            }
-                            else
-                            {
-                                characterController.UseSkill(indexUsingSkill);
-                            }
+                            characterController.UseSkill(indexUsingSkill);
+                        }
+                        else if (enemy.IsMoving() || enemy.isJumping || enemy.unGetDamageWhileLying)
+                        {
+                            characterController.Charge();
+                        }
+                        else
+                        {
+                            characterController.UseSkill(indexUsingSkill);
                         }
                     }
                     else

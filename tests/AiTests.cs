@@ -119,6 +119,27 @@ public class AiTests : MatchTest
     }
 
     [Fact]
+    public void AnAllyInItsSkillsReachDoesNotHoldItBack()
+    {
+        Restart();
+        Scenes.isTeamBattle = true;
+        StartMatch();
+        StopAi();
+        Ai.enabled = true;
+        Place(Enemy, 0, "left");
+        Place(Fighters[3], -1.5f, "left");
+        Place(Player, -7, "right");
+        Place(Fighters[1], -7.5f, "right");
+        foreach (SkillStatus skill in Enemy.skillStatus)
+        {
+            skill.canUseSkill = true;
+        }
+        Ai.ChangeToSkillAttack();
+        Engine.RunFrames(1);
+        Assert.Equal(State.MOVING, Enemy.currentState);
+    }
+
+    [Fact]
     public void ItTargetsTheNearestLivingFighterAndAnotherOnceItsTargetHasFallen()
     {
         Restart();
